@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class pathfinding : MonoBehaviour 
+{
+
+	public Transform target;
+	public int moveSpeed;
+	public Transform myTransform;
+	public pathfinding(){
+		moveSpeed = 2;
+	}
+
+	public  virtual void Awake () {
+		myTransform = transform;
+	}
+
+
+	// Use this for initialization
+	public  virtual void Start () {
+		target = GameObject.FindWithTag("Player").transform;
+	}
+
+	public  virtual void Update () {
+		float dist = Vector3.Distance (myTransform.position, target.position);
+		
+		float length = moveSpeed * Time.deltaTime;
+		
+		myTransform.position = Vector3.MoveTowards(myTransform.position, target.position, length);
+	}
+	public virtual void Main(){}
+}
