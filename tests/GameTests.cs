@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The stand-in engine holds static state: one test at a time, each from Engine.Load.
@@ -11,6 +14,30 @@ public class GameTests {
         Engine.Scenes["test"] = build;
         Engine.Load("test");
     }
+
+    static void Level(string name) {
+        Example.Register();
+        Engine.Load(name);
+        Engine.Frame();
+    }
+
+    static void Run(int frames) {
+        for (int i = 0; i < frames; i++) Engine.Frame();
+    }
+
+    static void Hold(string key, int frames) {
+        Engine.Keys.Add(key);
+        Run(frames);
+        Engine.Keys.Remove(key);
+    }
+
+    static void Click(int button) {
+        Rect r = Engine.Buttons[button - 1].rect;
+        Engine.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+        Engine.Frame();
+    }
+
+    static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
     static tilescript Board() {
         tilescript ts = new GameObject("Board").AddComponent<tilescript>();
@@ -85,5 +112,91 @@ public class GameTests {
         Vector3 p = mover.transform.position;
         Assert.Equal(2 * 2f / 60, Vector3.Distance(new Vector3(0, 0, 0), p), 5);
         Assert.Equal(3f / 4, p.x / p.y, 5);
+    }
+
+    [Theory]
+    [InlineData("title", 1, "level1"), InlineData("title", 2, "credits"), InlineData("credits", 1, "level1"), InlineData("credits", 2, "title")]
+    public void TitleAndCreditsButtonsLoadTheirScenes(string scene, int button, string loaded) {
+        Level(scene);
+        Click(button);
+        Assert.Equal(loaded, SceneManager.GetActiveScene().name);
+    }
+
+    [Theory]
+    [InlineData("level1", 1), InlineData("level2", 2), InlineData("level3", 3)]
+    public void LevelsHoldTheirPiecesUntilTheClick(string level, int held) {
+        Level(level);
+        string[] pieces = new[] { "Square", "Enemy", "Collector" }.Take(held).ToArray();
+        Vector3[] start = pieces.Select(At).ToArray();
+        Hold("right", 40);
+        Assert.Equal(start, pieces.Select(At));
+        Click(1);
+        Hold("right", 40);
+        Assert.All(pieces.Zip(start), p => Assert.NotEqual(p.Second, At(p.First)));
+    }
+
+    [Fact]
+    public void ArrowKeysMoveTheSquareInsideTheWallsAndTurnsGrowTheTrail() {
+        Level("level1");
+        Click(1);
+        squarescript s = GameObject.Find("Square").GetComponent<squarescript>();
+        Hold("right", 8);
+        Assert.Equal(new Vector3(1.5f, -0.5f, 0), At("Square"));
+        Assert.Single(s.array);
+        Hold("up", 4);
+        Hold("left", 20);
+        Assert.Equal(new Vector3(0.5f, -0.5f, 0), At("Square"));
+        Assert.Equal(3, s.array.Count);
+    }
+
+    [Theory]
+    [InlineData(1, "level2"), InlineData(2, "title")]
+    public void CoinsCountAndTheGoalWins(int button, string loaded) {
+        Level("level1");
+        Click(1);
+        Hold("right", 18);
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("coin").Length);
+        Assert.Equal("Coins: 1", GameObject.Find("Money").GetComponent<Text>().text);
+        Hold("right", 50);
+        Assert.Equal("Coins: 3", GameObject.Find("Money").GetComponent<Text>().text);
+        Assert.StartsWith("You win!", Engine.Buttons[0].label);
+        Click(button);
+        Assert.Equal(loaded, SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void EnemiesStealingTheGoalLoseAndTryAgainReloads() {
+        Level("level2");
+        squarescript s = GameObject.Find("Square").GetComponent<squarescript>();
+        GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
+        for (int i = 0; i < 3; i++) {
+            GameObject.Find("Enemy").transform.position = coins[i].transform.position;
+            Engine.Frame();
+            Assert.Equal(i == 2, s.lose);
+        }
+        Assert.Equal(3, s.enemyCoins);
+        Assert.Equal("You lose :( Click to try again.", Engine.Buttons.Last().label);
+        Click(Engine.Buttons.Count);
+        Assert.Equal("level2", SceneManager.GetActiveScene().name);
+        Assert.Equal(5, GameObject.FindGameObjectsWithTag("coin").Length);
+    }
+
+    [Fact]
+    public void TheEnemyChasesAlongTheLargerGapAndAHitSendsTheSquareHome() {
+        Level("level1");
+        GameObject enemy = GameObject.Find("Enemy");
+        Run(8);
+        Assert.Equal(new Vector3(15.5f, -9.5f, 0), enemy.transform.position);
+        Engine.Frame();
+        Assert.Equal(new Vector3(14.5f, -9.5f, 0), enemy.transform.position);
+        enemy.transform.position = new Vector3(1.5f, -8.5f, 0);
+        Run(10);
+        Assert.Equal(new Vector3(1.5f, -7.5f, 0), enemy.transform.position);
+        Click(1);
+        Hold("right", 4);
+        Assert.Equal(new Vector3(1, -0.5f, 0), At("Square"));
+        enemy.transform.position = new Vector3(1.5f, -1, 0);
+        Engine.Frame();
+        Assert.Equal(new Vector3(0.5f, -0.5f, 0), At("Square"));
     }
 }
