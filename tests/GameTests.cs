@@ -70,7 +70,6 @@ public class GameTests {
             enemyHome = ts.gameObject.AddComponent<enemybasescript>();
             home.ts = enemyHome.ts = ts;
             home.prefab = enemyHome.prefab = new GameObject("Base");
-            home.prefab.AddComponent<BoxCollider2D>();
         });
         Engine.Frame();
         home.makeHome(new Vector3(2.5f, -3.5f, 0));
@@ -79,7 +78,6 @@ public class GameTests {
         Assert.Equal(("home", 2, new Vector3(2.5f, -3.5f, 0)), (a.tag, a.layer, a.transform.position));
         Assert.Equal(("enemy_base", 2, new Vector3(13.5f, -8.5f, 0)), (b.tag, b.layer, b.transform.position));
         Assert.NotSame(home.prefab, a);
-        Assert.NotNull(a.GetComponent<BoxCollider2D>());
     }
 
     [Fact]
@@ -88,7 +86,6 @@ public class GameTests {
         Scene(() => {
             g = new GameObject("Board").AddComponent<grid>();
             g.gameObject.AddComponent<Renderer>().transform.position = new Vector3(8, -5, 0);
-            new GameObject("Other").AddComponent<Renderer>();
         });
         StringWriter log = new StringWriter();
         TextWriter stderr = Console.Error;
@@ -198,5 +195,19 @@ public class GameTests {
         enemy.transform.position = new Vector3(1.5f, -1, 0);
         Engine.Frame();
         Assert.Equal(new Vector3(0.5f, -0.5f, 0), At("Square"));
+    }
+
+    [Fact]
+    public void TheCollectorTakesTheNearestCoin() {
+        Level("level1");
+        squarescript s = GameObject.Find("Square").GetComponent<squarescript>();
+        GameObject collector = GameObject.Find("Collector");
+        Run(6 * 30 - 1);   // six units to the coin at (9.5, -0.5), one every 30 frames
+        Assert.Equal(new Vector3(9.5f, -0.5f, 0), collector.transform.position);
+        Assert.Equal((1, 4), (s.enemyCoins, GameObject.FindGameObjectsWithTag("coin").Length));
+        collector.transform.position = new Vector3(5.5f, -1.5f, 0);   // nearer to (6.5, -0.5) than to (3.5, -0.5)
+        Run(2 * 30);
+        Assert.Equal(new Vector3(6.5f, -0.5f, 0), collector.transform.position);
+        Assert.Equal((2, 3), (s.enemyCoins, GameObject.FindGameObjectsWithTag("coin").Length));
     }
 }

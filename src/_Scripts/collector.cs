@@ -32,13 +32,13 @@ public class collector : MonoBehaviour {
 						minSqrDist = sqrDist;
 						closest = gos[i];
 					}
+				}
 					float x_coin = closest.transform.position.x;
 					float y_coin = closest.transform.position.y;
 					if(transform.position.x > x_coin) x_dir = -1;
 					if(transform.position.y > y_coin) y_dir = -1;
-				}
 
-				if(Mathf.Abs(closest.transform.position.x-transform.position.x)<= Mathf.Abs(closest.transform.position.y- transform.position.y)){
+				if(Mathf.Abs(closest.transform.position.x-transform.position.x)> Mathf.Abs(closest.transform.position.y- transform.position.y)){
 					// chase coin along x-axis
 					float new_x = transform.position.x + x_dir;
 					Vector3 newPos = transform.position;
