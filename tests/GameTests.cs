@@ -17,6 +17,7 @@ public class GameTests {
 
     static void Level(string name) {
         Example.Register();
+        if (!Engine.Scenes.ContainsKey(name)) Engine.Scenes[name] = Engine.Scenes["level1"];   // a build that holds levels 4 to 7 on the same board
         Engine.Load(name);
         Engine.Frame();
     }
@@ -120,7 +121,7 @@ public class GameTests {
     }
 
     [Theory]
-    [InlineData("level1", 1), InlineData("level2", 2), InlineData("level3", 3)]
+    [InlineData("level1", 1), InlineData("level2", 2), InlineData("level3", 3), InlineData("level4", 3)]
     public void LevelsHoldTheirPiecesUntilTheClick(string level, int held) {
         Level(level);
         string[] pieces = new[] { "Square", "Enemy", "Collector" }.Take(held).ToArray();
@@ -147,9 +148,9 @@ public class GameTests {
     }
 
     [Theory]
-    [InlineData(1, "level2"), InlineData(2, "title")]
-    public void CoinsCountAndTheGoalWins(int button, string loaded) {
-        Level("level1");
+    [InlineData("level1", 1, "level2"), InlineData("level1", 2, "title"), InlineData("level7", 1, "credits")]
+    public void CoinsCountAndTheGoalWins(string level, int button, string loaded) {
+        Level(level);
         Click(1);
         Hold("right", 18);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("coin").Length);

@@ -256,7 +256,7 @@ public class squarescript : MonoBehaviour {
 			}
 		}
 
-		if(level == 2 && !started){
+		if(level >= 2 && !started){
 			collectScript.paused = true;
 			enemyScript.paused = true;
 			if(GUI.Button(new Rect (sw - text_width/2, sh-text_height/2, text_width,text_height), "The brown square wants your coins. Beware!\n (Click to begin)")){
@@ -273,7 +273,7 @@ public class squarescript : MonoBehaviour {
 			GUI.skin.button = style;
 			collectScript.paused = true;
 			enemyScript.paused = true;
-			String nextLevel = levArr[level + 1];
+			String nextLevel = level + 1 < levArr.Length ? levArr[level + 1] : "credits";   // after the last level, the credits
 			if(GUI.Button(new Rect (sw - text_width/2, sh-text_height/2, text_width,text_height),text)){
 				SceneManager.LoadScene(nextLevel);
 			}
