@@ -125,7 +125,7 @@ public class squarescript : MonoBehaviour {
 			this.pos.x = this.transform.position.x;
 			this.pos.y= this.transform.position.y;
 		
-			raysResults = Physics2D.Raycast(this.pos, rayVector, 0.1f, 8, -1, 1);
+			raysResults = Physics2D.Raycast(this.pos, rayVector, 0.1f, mask, -1, 1);
            
             print(mask);
 
@@ -138,7 +138,7 @@ public class squarescript : MonoBehaviour {
             // GET INPUT KEY(S) FROM USER
             //prevent square from moving too fast
             count++;
-            if(count >= 2 && count >=2)
+            if(count >= 2)
             {
                 // which keys are pressed?
                 if (Input.GetKey("up"))

@@ -137,6 +137,7 @@ public struct LayerMask {
     public int value;
     static string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
     public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+    public static implicit operator int(LayerMask mask) { return mask.value; }
     public static string LayerToName(int layer) { return layer < names.Length ? names[layer] : ""; }
 }
 
