@@ -191,8 +191,6 @@ public class squarescript : MonoBehaviour {
                      // player returns to the starting location
                      Vector3 newPos = transform.position;
                      newPos.x = startX;
-                     transform.position = newPos;
-			         newPos = transform.position;
 			         newPos.y = startY;
 			         transform.position = newPos;
 		}

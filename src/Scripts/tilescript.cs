@@ -14,16 +14,14 @@ public class tilescript : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
         cells = new GameObject[(int)columns,(int)rows];
-        float x=0;
-        float y=0;
 
-        for(x = 0; x < columns; x += 1){
-            for(y = 0; y < rows; y += 1){
+        for(int x = 0; x < columns; x += 1){
+            for(int y = 0; y < rows; y += 1){
                 //makes hitboxes of invisible things around board
-            	cells[(int)x,(int)y] = (GameObject)Instantiate( prefab, new Vector3( x+0.5f, -1*y+-.5f, 0 ), Quaternion.identity );
-        		cells[(int)x,(int)y].layer = 3;
-				addCollider(cells[(int)x,(int)y]);
-				cells[(int)x,(int)y].tag = "tile";
+            	cells[x,y] = (GameObject)Instantiate( prefab, new Vector3( x+0.5f, -y-0.5f, 0 ), Quaternion.identity );
+        		cells[x,y].layer = 3;
+				addCollider(cells[x,y]);
+				cells[x,y].tag = "tile";
         	}
         }
 	}

@@ -40,15 +40,13 @@ public class collector : MonoBehaviour {
 
 				if(Mathf.Abs(closest.transform.position.x-transform.position.x)> Mathf.Abs(closest.transform.position.y- transform.position.y)){
 					// chase coin along x-axis
-					float new_x = transform.position.x + x_dir;
 					Vector3 newPos = transform.position;
-					newPos.x = new_x;
+					newPos.x = newPos.x + x_dir;
 					transform.position = newPos;
 				} else {
 					// chase coin along y-axis
-					float new_y = transform.position.y + y_dir;
 					Vector3 newPos = transform.position;
-					newPos.y = new_y;
+					newPos.y = newPos.y + y_dir;
 					transform.position = newPos;	
 				}
 				count = 0;

@@ -30,15 +30,13 @@ public class enemy : MonoBehaviour {
 				if(transform.position.y > y_player) y_dir = -1;
 				if(Mathf.Abs(x_player-transform.position.x) > Mathf.Abs(y_player- transform.position.y)){
 					// chase square along x-axis
-					float new_x = transform.position.x + x_dir;
 					Vector3 newPos = transform.position;
-					newPos.x = new_x;
+					newPos.x = newPos.x + x_dir;
 					transform.position = newPos;
 				} else {
 					// chase square along y-axis
-					float new_y = transform.position.y + y_dir;
 					Vector3 newPos = transform.position;
-					newPos.y = new_y;
+					newPos.y = newPos.y + y_dir;
 					transform.position = newPos;	
 				}
 				count = 0;
@@ -46,7 +44,7 @@ public class enemy : MonoBehaviour {
 		}
 	}
 
-	public virtual System.Collections.IEnumerator wait(){
+	public virtual IEnumerator wait(){
 			// wait five seconds
 			yield return new WaitForSeconds (5);
 	}

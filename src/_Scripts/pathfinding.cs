@@ -23,8 +23,6 @@ public class pathfinding : MonoBehaviour
 	}
 
 	public  virtual void Update () {
-		float dist = Vector3.Distance (myTransform.position, target.position);
-		
 		float length = moveSpeed * Time.deltaTime;
 		
 		myTransform.position = Vector3.MoveTowards(myTransform.position, target.position, length);
