@@ -296,6 +296,4 @@ public class squarescript : MonoBehaviour {
 
 		GUI.EndGroup ();
 	}
-
-    public virtual void Main(){}
 }

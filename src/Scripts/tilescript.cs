@@ -40,5 +40,4 @@ public class tilescript : MonoBehaviour {
     }
 	public virtual void OnTriggerEnter2D( Collider2D hit ){
 	}
-	public virtual void Main(){}
 }

@@ -25,5 +25,4 @@ public class basescript : MonoBehaviour {
 		ts.cells[(int)pos.x, (int)-pos.y].layer = 2;
 		ts.cells[(int)pos.x, (int)-pos.y].tag = "home";
 	}
-	public virtual void Main(){}
 }

@@ -31,5 +31,4 @@ public class coinscript : MonoBehaviour {
 
 		}
 	}
-		public virtual void Main(){}
 }

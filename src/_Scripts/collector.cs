@@ -53,5 +53,4 @@ public class collector : MonoBehaviour {
 			}
 		}	
 	}
-	public virtual void Main(){}
 }

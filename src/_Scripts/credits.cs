@@ -45,5 +45,4 @@ public GUIStyle style2;
 			}
 			GUI.EndGroup ();
 		}
-	public virtual void Main(){}
 }

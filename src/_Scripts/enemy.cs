@@ -51,7 +51,6 @@ public class enemy : MonoBehaviour {
 
 	public virtual void OnCollisonEnter2D(Collision2D hit){
 	}
-	public virtual void Main(){}
 
 
 }

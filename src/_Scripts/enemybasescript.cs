@@ -25,5 +25,4 @@ public class enemybasescript : MonoBehaviour {
 		ts.cells[(int)pos.x, (int)-pos.y].layer = 2;
 		ts.cells[(int)pos.x, (int)-pos.y].tag = "enemy_base";
 	}
-	public virtual void Main(){}
 }

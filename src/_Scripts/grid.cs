@@ -41,5 +41,4 @@ public class grid : MonoBehaviour {
 	public virtual void Update () {
 
 	}
-	public virtual void Main(){}
 }

@@ -27,5 +27,4 @@ public class pathfinding : MonoBehaviour
 		
 		myTransform.position = Vector3.MoveTowards(myTransform.position, target.position, length);
 	}
-	public virtual void Main(){}
 }
